@@ -303,7 +303,10 @@ namespace UnityEngine
             values = new Dictionary<string, int>();
             if (File.Exists(FileName))
                 foreach (string line in File.ReadAllLines(FileName))
-                    values[line.Substring(0, line.LastIndexOf('='))] = int.Parse(line.Substring(line.LastIndexOf('=') + 1));
+                {
+                    int split = line.LastIndexOf('=');
+                    values[line.Substring(0, split)] = int.Parse(line.Substring(split + 1));
+                }
         }
 
         public static bool HasKey(string key)
