@@ -69,7 +69,14 @@ public class Player
             Call(scripts, "Start");
         started = true;
         Call(scripts, "Update");
-        Call(scripts, "OnGUI");
+        // As in Unity, OnGUI runs once for each event: layout, the tap's release, then repaint.
+        EventType[] events = tapped ? new[] { EventType.Layout, EventType.MouseUp, EventType.Repaint }
+            : new[] { EventType.Layout, EventType.Repaint };
+        foreach (EventType type in events)
+        {
+            Event.current.type = type;
+            Call(scripts, "OnGUI");
+        }
         musicOn = music.isPlaying && !music.mute;
         if (Application.quitting)
         {

@@ -113,8 +113,8 @@ public class Main: MonoBehaviour
 		sizeKW = sizeW/2;
 		sizeKH = sizeKW * 4;
 		
-		xMouse = Screen.width/2 - sizeW/2;// lay toa do x
-		rectGirl = new Rect(xMouse, Screen.height - sizeH,sizeW,sizeH);//ay toa do y
+		xMouse = Screen.width/2;// lay toa do x
+		rectGirl = new Rect(xMouse - sizeW/2, Screen.height - sizeH,sizeW,sizeH);//ay toa do y
 		rectBG = new Rect(0,0, Screen.width, Screen.height);
 		
 		rectNext = new Rect(Screen.width/4, Screen.height - (Screen.width/6),Screen.width/2, Screen.width/6);
@@ -313,8 +313,10 @@ public class Main: MonoBehaviour
 			if(rectBG.y < 0)
 			{
                 // The picture slides down at 2*vRoi px/s, and Next appears only once it reaches
-                // the top of the screen. While it shows, blades neither move nor score.
-                rectBG.y += 2 * vRoi * Time.deltaTime;
+                // the top of the screen. While it shows, blades neither move nor score. OnGUI runs
+                // for each event, so it moves on the repaint alone, once a frame.
+                if(Event.current.type == EventType.Repaint)
+                    rectBG.y += 2 * vRoi * Time.deltaTime;
 			}else{
 				
 				//hien button next scene
@@ -354,9 +356,10 @@ public class Main: MonoBehaviour
 				int a;
 				for( a = 0; a < NumberOfKnife; a++)
 				{
-					if(!bGameOver){
+					if(!bGameOver && Event.current.type == EventType.Repaint){
 						// Speed tiers follow the milestones: up to 5 gives 1x, 6-15 gives 2x,
-						// 16-40 gives 3x, and 41 or more gives 4x.
+						// 16-40 gives 3x, and 41 or more gives 4x. Blades move on the repaint
+						// alone, once a frame, though OnGUI runs for each event.
 						if(currentScore > 40){
 							rectKnife[a].y += 4*vRoi*Time.deltaTime;	
 						}else

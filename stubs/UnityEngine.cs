@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine's scripting API, which can't be had here: only the members that src/
-// calls and the few that player/ needs to drive them. Nothing is rendered or played: what GUI draws is
-// kept as text lines, and PlayClipAtPoint prints the clip's name.
+// calls and the few that player/ needs to drive them. Nothing is rendered or played: what GUI draws on
+// repaint is kept as text lines, and PlayClipAtPoint prints the clip's name.
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -180,11 +180,20 @@ namespace UnityEngine
         }
     }
 
+    public enum EventType { MouseUp, Repaint, Layout }
+
+    public class Event
+    {
+        // The event that the current OnGUI call handles, set by the player before each call.
+        public static Event current { get; } = new Event();
+        public EventType type { get; internal set; }
+    }
+
     public static class GUI
     {
         public static readonly GUISkin skin = new GUISkin();
 
-        // What the current frame drew, a line each, and whether a button has taken its tap.
+        // What the current frame's Repaint drew, a line each, and whether a button has taken its tap.
         internal static readonly List<string> drawn = new List<string>();
         internal static bool tapUsed;
 
@@ -218,7 +227,7 @@ namespace UnityEngine
             Draw(line, r);
             // GUI coordinates have their origin at the top left; mousePosition has it at the bottom left.
             float x = Input.mousePosition.x, y = Screen.height - Input.mousePosition.y;
-            if (!Input.GetButtonDown("Fire1") || tapUsed || x < r.x || x >= r.x + r.width || y < r.y || y >= r.y + r.height)
+            if (Event.current.type != EventType.MouseUp || tapUsed || x < r.x || x >= r.x + r.width || y < r.y || y >= r.y + r.height)
                 return false;
             tapUsed = true;
             return true;
@@ -231,7 +240,8 @@ namespace UnityEngine
 
         private static void Draw(string what, Rect r)
         {
-            drawn.Add(what + " " + string.Join(",", new[] { r.x, r.y, r.width, r.height }.Select(v => (int)System.Math.Round(v))));
+            if (Event.current.type == EventType.Repaint)
+                drawn.Add(what + " " + string.Join(",", new[] { r.x, r.y, r.width, r.height }.Select(v => (int)System.Math.Round(v))));
         }
     }
 
