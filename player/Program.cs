@@ -63,7 +63,6 @@ public class Player
         Input.tapped = tapped;
         Input.back = back;
         GUI.drawn.Clear();
-        GUI.tapUsed = false;
         MonoBehaviour[] scripts = scene.GetComponents<MonoBehaviour>();
         if (!started)
             Call(scripts, "Start");

@@ -180,7 +180,7 @@ namespace UnityEngine
         }
     }
 
-    public enum EventType { MouseUp, Repaint, Layout }
+    public enum EventType { MouseUp, Repaint, Layout, Used }
 
     public class Event
     {
@@ -193,9 +193,8 @@ namespace UnityEngine
     {
         public static readonly GUISkin skin = new GUISkin();
 
-        // What the current frame's Repaint drew, a line each, and whether a button has taken its tap.
+        // What the current frame's Repaint drew, a line each.
         internal static readonly List<string> drawn = new List<string>();
-        internal static bool tapUsed;
 
         public static bool Button(Rect position, string text)
         {
@@ -227,9 +226,10 @@ namespace UnityEngine
             Draw(line, r);
             // GUI coordinates have their origin at the top left; mousePosition has it at the bottom left.
             float x = Input.mousePosition.x, y = Screen.height - Input.mousePosition.y;
-            if (Event.current.type != EventType.MouseUp || tapUsed || x < r.x || x >= r.x + r.width || y < r.y || y >= r.y + r.height)
+            if (Event.current.type != EventType.MouseUp || x < r.x || x >= r.x + r.width || y < r.y || y >= r.y + r.height)
                 return false;
-            tapUsed = true;
+            // The button uses the tap, so no later button in this call takes it too.
+            Event.current.type = EventType.Used;
             return true;
         }
 
